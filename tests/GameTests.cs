@@ -335,7 +335,6 @@ public class GameTests
         var audio = ballon.GetComponent<AudioManager>();
         Park(ballon, 300, -100);
         Run(13.1f);
-        Park(ballon, 300, -100);
         var cloud = Object.Instantiate(Scenes.Find<ObjectSpawner>().wolke[0], ballon.transform.position, Quaternion.identity);
         Run(0.5f);
         Assert.True(ballon.GetComponent<Rigidbody2D>().velocity.x < 0);
