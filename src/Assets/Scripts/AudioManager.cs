@@ -38,8 +38,7 @@ public class AudioManager : MonoBehaviour
         walpol.SetActive(false);
         playStartMonolog();
         isPlayingCloudAndTree=true;
-        float time = 13;
-        StartCoroutine(WaitSoundCloudAndTree(time));
+        StartCoroutine(WaitSoundCloudAndTree(13));
     }
 
        public void playBubbleHinweis()
@@ -48,8 +47,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(bubbleHinweis, 5.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -59,8 +57,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(caveHinweis, 5.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -70,8 +67,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(blueSkyHinweis, 5.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -81,8 +77,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(goalHinweis, 5.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -92,8 +87,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(blow, 0.6f);
             isPlaying=true;
-            float time = .8f;
-            StartCoroutine(Waitsound(time));
+            StartCoroutine(Waitsound(.8f));
         }
         
     }
@@ -129,8 +123,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(treeStuck, 5.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -149,8 +142,7 @@ public class AudioManager : MonoBehaviour
             audioS.PlayOneShot(millStuck, 5.0f);
             Handheld.Vibrate();
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
@@ -160,8 +152,7 @@ public class AudioManager : MonoBehaviour
         {
             audioS.PlayOneShot(cloudStuck, 6.0f);
             isPlayingCloudAndTree=true;
-            float time = 8;
-            StartCoroutine(WaitSoundCloudAndTree(time));
+            StartCoroutine(WaitSoundCloudAndTree(8));
         }
     }
 
