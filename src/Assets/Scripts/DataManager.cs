@@ -29,7 +29,7 @@ public class DataManager : MonoBehaviour
             airLeft = airLeft - (Time.deltaTime * 0.01f);
         }
 
-        airUI.GetComponent<Text>().text = airLeft.ToString("F2") + " % air";
+        airUI.text = airLeft.ToString("F2") + " % air";
 
 
         if (Input.GetKeyDown("escape"))
