@@ -13,7 +13,7 @@ public class Ballon : MonoBehaviour
     private GameObject lilBoy;
     Rigidbody2D rb;
     Vector3 pushDownVectorY;
-    Vector3 pushDownVectorX;
+    Vector3 pushRightVectorX;
     AudioManager audioP;
     bool didWin;
 
@@ -27,7 +27,7 @@ public class Ballon : MonoBehaviour
         lilBoy = GameObject.FindGameObjectWithTag("LilBoy");
 
         pushDownVectorY = new Vector2(0, -0.11f);
-        pushDownVectorX = new Vector2(0.11f, 0);
+        pushRightVectorX = new Vector2(0.11f, 0);
 
 
         rb = gameObject.GetComponent<Rigidbody2D>();
@@ -48,12 +48,12 @@ public class Ballon : MonoBehaviour
 
         if (transform.position.x <= 40)
         {
-            rb.AddForce(pushDownVectorX, ForceMode2D.Impulse);
+            rb.AddForce(pushRightVectorX, ForceMode2D.Impulse);
         }
 
         if (transform.position.x > 1660)
         {
-            rb.AddForce(-pushDownVectorX, ForceMode2D.Impulse);
+            rb.AddForce(-pushRightVectorX, ForceMode2D.Impulse);
         }
 
 
